@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using com.ootii.Messages;
 using DG.Tweening;
 
 public class AddPowerPanel : MonoBehaviour {

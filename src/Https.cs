@@ -13,7 +13,7 @@ public class Https : SingletonMono<Https>
     /// itself.
     /// </summary>
     public bool run = false;
-    public HttpHandle handle;
+    public HttpHandle handle = new HttpHandle();
     /// <summary>
     /// Request ids start above this value; getLongKey pre-increments, so the first id is 100001.
     /// </summary>
