@@ -36,4 +36,20 @@ public class LoginLogicPanel : MonoBehaviour {
 	void Update () {
 		
 	}
+
+    /// <summary>
+    /// 一键登录：运营商的结果由 SetMessageSDKParam 回来
+    /// </summary>
+    public void PhoneLoginLogic()
+    {
+        AndroidGameManager.LoginSecVerify();
+    }
+
+    /// <summary>
+    /// 微信登录：微信的code由 GetWxCode 回来
+    /// </summary>
+    public void WXLoginLogic()
+    {
+        Singleton<GameTempData>.Instance.bindingWX(GameTempData.BDWXT_LOGIN);
+    }
 }

@@ -4,6 +4,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Threading;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -30,7 +31,10 @@ static class World
     /// <summary>What the game, its stand-ins and the server printed since the start.</summary>
     public static string Output => output.ToString();
 
-    /// <summary>A new start of the program: nothing left of the last one, new PlayerPrefs unless kept.</summary>
+    /// <summary>
+    /// A new start of the program: nothing left of the last one, new PlayerPrefs unless kept. The
+    /// login scene is built and awake; its Start runs with the next frame.
+    /// </summary>
     public static void Start(bool keepPrefs = false)
     {
         Host.Reset();
@@ -40,6 +44,28 @@ static class World
         NetManager.http_front = Server;
         GameContonts.IS_DAN_JI_LOGIC = false;
         UserDataManager.GetInstance().SetWithdraw(0);
+        Host.sceneBuilder = Scenes.Build;
+        SceneManager.LoadScene("main");
+        Host.Frame(0);
+    }
+
+    /// <summary>A first start and a one-tap phone login, up to the game scene with the user's data.</summary>
+    public static GameServer.User Login()
+    {
+        Start();
+        Program.Click("Canvas/LoginPanel/PhoneLoginBtn");
+        InGame();
+        return GameServer.users[UserDataManager.GetInstance().GetUserId()];
+    }
+
+    public static void InGame()
+    {
+        Until(() => SceneManager.GetActiveScene().name == "game" && UserDataManager.GetInstance().GetWithdraw() > 0, "the game scene opens with the user's data");
+    }
+
+    public static GameObject Find(string path)
+    {
+        return GameObject.Find(path.Split('/')[0]).transform.Find(path.Substring(path.IndexOf('/') + 1)).gameObject;
     }
 
     /// <summary>Runs frames until done holds, in real time as the replies come.</summary>
