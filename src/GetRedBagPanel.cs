@@ -29,6 +29,7 @@ public class GetRedBagPanel : MonoBehaviour
         // These fields reset on every enable, so each opening restarts the 3-second delay and
         // hides the close button again.
         isInitOver = false;
+        closeBtn.GetComponent<Button>().onClick.RemoveListener(CloseThisPanel);
         closeBtn.GetComponent<Button>().onClick.AddListener(CloseThisPanel);
         openVideoBtn.SetActive(true);
         closeBtn.SetActive(false);

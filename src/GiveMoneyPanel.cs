@@ -36,6 +36,15 @@ public class GiveMoneyPanel : MonoBehaviour
         showTime = 0;
         isShow = true;
         closeBtn.SetActive(false);
+        // Removing before adding keeps repeated enables from stacking listeners, so one click sends
+        // one request.
+        closeBtn.GetComponent<Button>().onClick.RemoveListener(ClosePanelLogic);
+        openPanelBtn.GetComponent<Button>().onClick.RemoveListener(OpenWithDrawPanel);
+        closeOfwithDrawPanel.GetComponent<Button>().onClick.RemoveListener(CloseWithDrawPanel);
+        exchangeBtn.GetComponent<Button>().onClick.RemoveListener(OpenExchangePanel);
+        bangdingBtn.GetComponent<Button>().onClick.RemoveListener(OpenWxChatLogic);
+        withdrawNowBtn.GetComponent<Button>().onClick.RemoveListener(GetMoneyNowLogic);
+        closeBtnOfExchangePanel.GetComponent<Button>().onClick.RemoveListener(CloseExchangePanel);
         closeBtn.GetComponent<Button>().onClick.AddListener(ClosePanelLogic);
         openPanelBtn.GetComponent<Button>().onClick.AddListener(OpenWithDrawPanel);
         closeOfwithDrawPanel.GetComponent<Button>().onClick.AddListener(CloseWithDrawPanel);

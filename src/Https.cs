@@ -132,6 +132,7 @@ public class Https : SingletonMono<Https>
         if (www.isDone)
         {
             textureValue = www.texture;
+            GameTempData.Instance.headTexture = textureValue;
         }
 
     }

@@ -70,11 +70,14 @@ public class StartAndLoginTests
     public void WeChatLoginOpensTheGameBound()
     {
         World.Start();
+        GameTempData.Instance.headTexture = null;
 
         Program.Click("Canvas/LoginPanel/WXLoginBtn");
         World.InGame();
 
         Assert.Contains("key=1003&userId=&token=&code=wx", World.Output);
         Assert.True(UserDataManager.GetInstance().IsBangWxSta());
+        World.Until(() => !GameTempData.Instance.isHeadNull(), "the head image is kept");
+        Assert.Equal(1, GameTempData.Instance.headTexture.width);
     }
 }

@@ -5,6 +5,7 @@ using System.Net.Sockets;
 using System.Threading;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -43,6 +44,7 @@ static class World
         Console.SetOut(TextWriter.Synchronized(output));
         NetManager.http_front = Server;
         GameContonts.IS_DAN_JI_LOGIC = false;
+        GameServer.random = new System.Random();
         UserDataManager.GetInstance().SetWithdraw(0);
         Host.sceneBuilder = Scenes.Build;
         SceneManager.LoadScene("main");
@@ -61,6 +63,42 @@ static class World
     public static void InGame()
     {
         Until(() => SceneManager.GetActiveScene().name == "game" && UserDataManager.GetInstance().GetWithdraw() > 0, "the game scene opens with the user's data");
+    }
+
+    public static string Text(string path)
+    {
+        return Find(path).GetComponent<Text>().text;
+    }
+
+    public static string LastNotice()
+    {
+        Transform notices = GameObject.Find("ShowText").transform;
+        return notices.GetChild(notices.childCount - 1).GetComponent<Text>().text;
+    }
+
+    /// <summary>Gives the user that balance and binding on the server, and the game the user's data again.</summary>
+    public static void SetOnServer(GameServer.User user, int hongbao, int wxFlag)
+    {
+        user.hongbao = hongbao;
+        user.wxFlag = wxFlag;
+        SendProtocolLogic.SendProtocol_GetUserInfo();
+        Until(() => UserDataManager.GetInstance().GetUserMoney() == hongbao, "the user's data comes again");
+    }
+
+    /// <summary>Every pick of the server stand-in's random numbers gives value.</summary>
+    public class Fixed : System.Random
+    {
+        readonly int value;
+
+        public Fixed(int value)
+        {
+            this.value = value;
+        }
+
+        public override int Next(int minValue, int maxValue)
+        {
+            return value;
+        }
     }
 
     public static GameObject Find(string path)

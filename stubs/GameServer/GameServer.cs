@@ -27,7 +27,7 @@ public class GameServer
     }
 
     public static readonly Dictionary<string, User> users = new Dictionary<string, User>();
-    static readonly Random random = new Random();
+    public static Random random = new Random();
     static readonly byte[] headImage = Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mP8z8BQDwAEhQGAhKmMIQAAAABJRU5ErkJggg==");
 
     public static void Main(string[] args)
