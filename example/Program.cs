@@ -47,7 +47,11 @@ public static class Program
                 string argument = words.Length > 1 ? words[1].Trim() : string.Empty;
                 try
                 {
-                    if (words[0] == "quit") return;
+                    if (words[0] == "quit")
+                    {
+                        Application.Quit();
+                        return;
+                    }
                     if (words[0] == "wait") resume = now + double.Parse(argument, CultureInfo.InvariantCulture);
                     else if (words[0] == "click") Click(argument);
                     else if (words[0] == "show") Console.Write(Show(argument));

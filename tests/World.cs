@@ -38,7 +38,7 @@ static class World
     /// </summary>
     public static void Start(bool keepPrefs = false)
     {
-        Host.Reset();
+        Application.Quit();
         if (!keepPrefs) Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
         output = new StringWriter();
         Console.SetOut(TextWriter.Synchronized(output));
