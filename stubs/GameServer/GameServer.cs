@@ -58,6 +58,7 @@ public class GameServer
     static void Serve(HttpListenerContext context)
     {
         HttpListenerResponse response = context.Response;
+        response.KeepAlive = false;
         byte[] body;
         string path = context.Request.Url.AbsolutePath;
         if (path == "/head.png")
