@@ -113,6 +113,7 @@ public class HttpHandle
                     GiveMoneyPanel moneyPanel = GetPanel<GiveMoneyPanel>("GiveMoneyPanel");
                     if (moneyPanel.gameObject.activeSelf)
                     {
+                        moneyPanel.InitUIMoneyPanel();
                         moneyPanel.RefreshUI();
                     }
                 }

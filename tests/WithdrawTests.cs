@@ -45,6 +45,7 @@ public class WithdrawTests
         Program.Click(Draw + "WithdrawNowBtn");
         World.Until(() => World.Text(Draw + "LastMoneyTx") == "1.5", "the balance is refreshed");
         Assert.Equal("提现审核中...", World.Text(Money + "TxPanel/TxDesc"));
+        Assert.Equal("余额：1.5元", World.Text(Money + "Text"));
         Assert.Equal("1", World.Text(Draw + "GotMoneyTx"));
         Assert.Single(kept.orders);
     }
