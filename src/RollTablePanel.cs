@@ -60,8 +60,8 @@ public class RollTablePanel : MonoBehaviour {
     }
 
     /// <summary>
-    /// Checks spins left, then today's ad count; only after both pass is the close button hidden
-    /// and source 3 recorded.
+    /// Checks spins left, then today's ad count; only after both pass is source 3 recorded, and the
+    /// close button is hidden only while a ready ad plays.
     /// </summary>
     public void OpenVideo()
     {
@@ -75,7 +75,6 @@ public class RollTablePanel : MonoBehaviour {
             ShowFlyText.ShowFlyTextLogic("今日广告次数已经用完");
             return;
         }
-        closeBtn.SetActive(false);
         UserDataManager.GetInstance().SetLookAdFromType(3);
         GSJTK.TKEventOfValue("TK_OPEN_VIDEO_CLICK_NEW_RIGHT", "LOTTERY_PANEL_TYPE");
         bool isDowith = AndroidGameManager.canShowVideo();
@@ -87,6 +86,7 @@ public class RollTablePanel : MonoBehaviour {
         }
         else
         {
+            closeBtn.SetActive(false);
             AndroidGameManager.showVideo();
         }
     }

@@ -128,10 +128,11 @@ public class VideoRewardTests
     }
 
     [Fact]
-    public void WheelRefusesNoSpinsAndUsedUpAds()
+    public void WheelRefusesNoSpinsUsedUpAdsAndAnUnreadyAdWithItsCloseButtonKept()
     {
         World.Login();
         Program.Click("CanvasGlobal/BottomPanel/Panel/RollTableBtn");
+        World.Frames(3.1);
 
         UserDataManager.GetInstance().SetLastZhuangpanNum(0);
         Program.Click(Roll + "LotteryBtn");
@@ -141,6 +142,12 @@ public class VideoRewardTests
         UserDataManager.GetInstance().SetLastAdCount(0);
         Program.Click(Roll + "LotteryBtn");
         Assert.Equal("今日广告次数已经用完", World.LastNotice());
+
+        UserDataManager.GetInstance().SetLastAdCount(1);
+        UnityPlayerActivity.videoLoaded = false;
+        Program.Click(Roll + "LotteryBtn");
+        Assert.Equal("广告没有准备好，请稍后重试", World.LastNotice());
+        Assert.True(World.Find(Roll + "CloseBtn").activeSelf);
     }
 
     [Fact]
