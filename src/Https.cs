@@ -117,6 +117,7 @@ public class Https : SingletonMono<Https>
                 handle.addHandle(param);
             }
         }
+        webRequest.Dispose();
     }
 
     public void GetHandTexture(string path)
@@ -134,7 +135,7 @@ public class Https : SingletonMono<Https>
             textureValue = www.texture;
             GameTempData.Instance.headTexture = textureValue;
         }
-
+        www.Dispose();
     }
 
     private void SaveTexture()

@@ -119,7 +119,7 @@ namespace UnityEngine.Networking
     }
 
     /// <summary>A real HTTP GET through HttpClient.</summary>
-    public class UnityWebRequest
+    public class UnityWebRequest : IDisposable
     {
         string url;
         public DownloadHandler downloadHandler = new DownloadHandler();
@@ -154,6 +154,11 @@ namespace UnityEngine.Networking
                 isNetworkError = true;
                 error = e.Message;
             }
+        }
+
+        /// <summary>The reply is read whole in Send, so nothing is left to release.</summary>
+        public void Dispose()
+        {
         }
     }
 }
