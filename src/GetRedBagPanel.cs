@@ -27,12 +27,13 @@ public class GetRedBagPanel : MonoBehaviour
     private void OnEnable()
     {
         // These fields reset on every enable, so each opening restarts the 3-second delay and
-        // hides the close button again.
+        // hides both close buttons again.
         isInitOver = false;
         closeBtn.GetComponent<Button>().onClick.RemoveListener(CloseThisPanel);
         closeBtn.GetComponent<Button>().onClick.AddListener(CloseThisPanel);
         openVideoBtn.SetActive(true);
         closeBtn.SetActive(false);
+        closeAllBtn.SetActive(false);
         showTime = 0;
         isShowClose = true;
     }
@@ -78,7 +79,6 @@ public class GetRedBagPanel : MonoBehaviour
             // CloseThisPanel.
             UserDataManager.GetInstance().SetIsLookedGetRedBag(true);
             UserDataManager.GetInstance().SetLookAdFromType(1);
-            GSJTK.TKEventOfValue("TK_OPEN_VIDEO_CLICK_NEW_RIGHT", "GET_RED_BAG_TYPE");
             AndroidGameManager.showVideo();
         }
     }

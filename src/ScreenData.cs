@@ -294,7 +294,7 @@ public class ScreenData
     public static bool IsIpad()
     {
         // && binds tighter than ||, so either exact size pair counts.
-        if (Screen.width == 1024 && Screen.height == 768 || Screen.width == 2048 && Screen.height == 1563)
+        if (Screen.width == 1024 && Screen.height == 768 || Screen.width == 2048 && Screen.height == 1536)
         {
             return true;
         }
