@@ -78,7 +78,7 @@ public class GetRedBagPanel : MonoBehaviour
             // This flag makes a later close skip the random ad. It is cleared again in
             // CloseThisPanel.
             UserDataManager.GetInstance().SetIsLookedGetRedBag(true);
-            UserDataManager.GetInstance().SetLookAdFromType(1);
+            UserDataManager.GetInstance().SetLookAdFromType(GameContonts.GET_RED_BAG_TYPE);
             AndroidGameManager.showVideo();
         }
     }
@@ -93,7 +93,7 @@ public class GetRedBagPanel : MonoBehaviour
             int randomNum = Random.Range(1, 100);
             Debug.LogError("当前随机的参数 是======" + randomNum + "服务器给过来的参数是======" + UserDataManager.GetInstance().GetAdsRandomNum());
             // The source is set to 7 even when no ad follows.
-            UserDataManager.GetInstance().SetLookAdFromType(7); /// 设置 项 
+            UserDataManager.GetInstance().SetLookAdFromType(GameContonts.CLOSE_RED_BAG_PANEL_TYPE); /// 设置 项 
             if (randomNum <= UserDataManager.GetInstance().GetAdsRandomNum())
             {
                 Debug.LogError(" 成功进入了 关闭广告 误出 广告逻辑=======");

@@ -121,7 +121,7 @@ public class GiveMoneyPanel : MonoBehaviour
     }
     public void OpenWxChatLogic()
     {
-        Singleton<GameTempData>.Instance.bindingWX(1);
+        Singleton<GameTempData>.Instance.bindingWX(GameTempData.BDWXT_BINDING);
     }
     /// <summary>
     ///  打开提现面板 

@@ -75,7 +75,7 @@ public class RollTablePanel : MonoBehaviour {
             ShowFlyText.ShowFlyTextLogic("今日广告次数已经用完");
             return;
         }
-        UserDataManager.GetInstance().SetLookAdFromType(3);
+        UserDataManager.GetInstance().SetLookAdFromType(GameContonts.LOTTERY_PANEL_TYPE);
         GSJTK.TKEventOfValue("TK_OPEN_VIDEO_CLICK_NEW_RIGHT", "LOTTERY_PANEL_TYPE");
         bool isDowith = AndroidGameManager.canShowVideo();
         if (!isDowith)
