@@ -64,7 +64,7 @@ public class AddPowerPanel : MonoBehaviour {
 
 		// This must be set before showVideo, which reads it for the charge and later for the
 		// reward.
-		UserDataManager.GetInstance ().SetLookAdFromType (GameContonts.GET_POWER_TYPE);
+		UserDataManager.GetInstance ().SetLookAdFromType (GameConstants.GET_POWER_TYPE);
 		GSJTK.TKEventOfValue ("TK_OPEN_VIDEO_CLICK_NEW_RIGHT", "GET_POWER_TYPE");
 
 		bool  isCan = AndroidGameManager.canShowVideo ();

@@ -39,50 +39,50 @@ public class AndroidGameManager : MonoBehaviour {
 
 	/// <summary>
 	/// Grants the reward for whichever source was stored by SetLookAdFromType before the video
-	/// started. The cases are the GameContonts look-ad types. The charge success closes
+	/// started. The cases are the GameConstants look-ad types. The charge success closes
 	/// the charge that showVideo opened under the same ad_only_id.
 	/// </summary>
 	public static void RewardLogic(){
 		GSJTK.OnChargeSuccess(ad_only_id);
 		GSJTK.TKEvent("TK_VIDEO_SHOW_SUCCESS");
 		switch (UserDataManager.GetInstance().GetLookAdFromType()) {
-		case GameContonts.GET_POWER_TYPE:
+		case GameConstants.GET_POWER_TYPE:
 			//增加体力
 			InitScript.Instance.AddLife (1);
 			GSJTK.TKEventOfValue ("TK_OPEN_VIDEO_SUCCESS_NEW", "GET_POWER_TYPE");
 			break;
-		case GameContonts.GET_RED_BAG_TYPE:
+		case GameConstants.GET_RED_BAG_TYPE:
 			GSJTK.TKEvent ("TK_FIVE_STEP_TO_LOOK_VIDEO");
 			GSJTK.TKEventOfValue ("TK_OPEN_VIDEO_SUCCESS_NEW", "GET_RED_BAG_TYPE");
 			SendProtocolLogic.SendProtocol_GetRedBagLogic ();
 			break;
-		case GameContonts.LOTTERY_PANEL_TYPE:
+		case GameConstants.LOTTERY_PANEL_TYPE:
 			//开始转盘
 
 			SendProtocolLogic.SendProtocol_Roll_Table_Logic();
 			GSJTK.TKEventOfValue ("TK_OPEN_VIDEO_SUCCESS_NEW", "LOTTERY_PANEL_TYPE");
 			break;
-		case GameContonts.CHOOSE_PROP_TO_START:
+		case GameConstants.CHOOSE_PROP_TO_START:
 			GSJTK.TKEventOfValue ("TK_OPEN_VIDEO_SUCCESS_NEW", "CHOOSE_PROP_TO_START");
-			GSJTK.TKEventOfValue ("TK_LOOK_VIDEO_TO_GET_PROP_MAP",GameContonts.boostTypeStr);
+			GSJTK.TKEventOfValue ("TK_LOOK_VIDEO_TO_GET_PROP_MAP",GameConstants.boostTypeStr);
 			// The boost type string itself is the PlayerPrefs key. Each rewarded view adds one to
 			// that count, which starts from 0.
-			PlayerPrefs.SetInt (string.Empty + GameContonts.boostTypeStr, PlayerPrefs.GetInt (string.Empty + GameContonts.boostTypeStr, 0) + 1);
+			PlayerPrefs.SetInt (string.Empty + GameConstants.boostTypeStr, PlayerPrefs.GetInt (string.Empty + GameConstants.boostTypeStr, 0) + 1);
 			PlayerPrefs.Save ();
 			break;
-		case GameContonts.GO_ON_PLAY_TYPE:
+		case GameConstants.GO_ON_PLAY_TYPE:
 			// PreFailed is looked up by name under CanvasGlobal, so renaming either object breaks
 			// this case.
 			GameObject.Find ("CanvasGlobal").transform.Find ("PreFailed").GetComponent<AnimationManager> ().GoOnFailed ();
 			GameObject.Find ("CanvasGlobal").transform.Find ("PreFailed").gameObject.SetActive (false);
 			break;
-		case GameContonts.GET_PROP_ON_FAIL:
+		case GameConstants.GET_PROP_ON_FAIL:
 
 			GSJTK.TKEventOfValue ("TK_OPEN_VIDEO_SUCCESS_NEW", "GET_PROP_ON_FAIL");
-			PlayerPrefs.SetInt (string.Empty + GameContonts.boostTypeStr, PlayerPrefs.GetInt (string.Empty + GameContonts.boostTypeStr, 0) + 1);
+			PlayerPrefs.SetInt (string.Empty + GameConstants.boostTypeStr, PlayerPrefs.GetInt (string.Empty + GameConstants.boostTypeStr, 0) + 1);
 			PlayerPrefs.Save ();
 			break;
-		case GameContonts.CLOSE_RED_BAG_PANEL_TYPE:
+		case GameConstants.CLOSE_RED_BAG_PANEL_TYPE:
 			GSJTK.TKEventOfValue ("TK_OPEN_VIDEO_SUCCESS_NEW", "CLOSE_RED_BAG_PANEL_CLICK");
 			SendProtocolLogic.SendProtocol_GetRedBagLogic ();
 			break;
@@ -110,8 +110,8 @@ public class AndroidGameManager : MonoBehaviour {
 		Debug.LogError("LoadVideoComplete====");
 	}
 
-	public static void initAdLoigc(string userId,string metra_param){
-		m_AndroidObject.CallStatic("InitVideoLoigc",userId,metra_param);
+	public static void initAdLogic(string userId,string transId){
+		m_AndroidObject.CallStatic("InitVideoLoigc",userId,transId);
 	}
 
 	/// <summary>
@@ -202,7 +202,7 @@ public class AndroidGameManager : MonoBehaviour {
 
 
 	public void CloseVideoLogic(){
-		UserDataManager.GetInstance ().InitVideoLoigc ();
+		UserDataManager.GetInstance ().InitVideoLogic ();
 	}
 
 

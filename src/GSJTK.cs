@@ -41,7 +41,7 @@ public class GSJTK
 	}
 
 	public static void TKEvent(string eventKey){
-		if (!GameContonts.IS_DAN_JI_LOGIC) {
+		if (!GameConstants.IS_DAN_JI_LOGIC) {
 			Dictionary<string, object> map = new Dictionary<string, object> ();
 			TKEvent (eventKey, map);
 		}
@@ -49,7 +49,7 @@ public class GSJTK
 
 	public static void TKEvent(string eventKey,Dictionary<string,object> map){
 		Debug.Log ("产生事件" + eventKey);
-		if (!GameContonts.IS_DAN_JI_LOGIC) {
+		if (!GameConstants.IS_DAN_JI_LOGIC) {
 			TalkingDataGA.OnEvent (eventKey, map);
 		}
 
@@ -60,7 +60,7 @@ public class GSJTK
 	/// </summary>
 	public static void TKEventOfValue(string eventKey,string value){
 		Debug.Log ("产生事件" + eventKey+" 参数 "+value);
-		if (!GameContonts.IS_DAN_JI_LOGIC) {
+		if (!GameConstants.IS_DAN_JI_LOGIC) {
 			Dictionary<string, object> map = new Dictionary<string, object> ();
 			// A null value is replaced with the event key, so the map never holds null.
 			if(value==null){

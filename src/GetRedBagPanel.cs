@@ -71,14 +71,14 @@ public class GetRedBagPanel : MonoBehaviour
             /// 提示飄字 ， 广告没有
             ShowFlyText.ShowFlyTextLogic("广告没有准备好，请稍后重试");
             GSJTK.TKEventOfValue("TK_OPEN_VIDEO_CLICK_NEW_RIGHT", "NO_AD_TO_READY");
-            UserDataManager.GetInstance().InitVideoLoigc();
+            UserDataManager.GetInstance().InitVideoLogic();
         }
         else
         {
             // This flag makes a later close skip the random ad. It is cleared again in
             // CloseThisPanel.
             UserDataManager.GetInstance().SetIsLookedGetRedBag(true);
-            UserDataManager.GetInstance().SetLookAdFromType(GameContonts.GET_RED_BAG_TYPE);
+            UserDataManager.GetInstance().SetLookAdFromType(GameConstants.GET_RED_BAG_TYPE);
             AndroidGameManager.showVideo();
         }
     }
@@ -93,7 +93,7 @@ public class GetRedBagPanel : MonoBehaviour
             int randomNum = Random.Range(1, 100);
             Debug.LogError("当前随机的参数 是======" + randomNum + "服务器给过来的参数是======" + UserDataManager.GetInstance().GetAdsRandomNum());
             // The source is set to 7 even when no ad follows.
-            UserDataManager.GetInstance().SetLookAdFromType(GameContonts.CLOSE_RED_BAG_PANEL_TYPE); /// 设置 项 
+            UserDataManager.GetInstance().SetLookAdFromType(GameConstants.CLOSE_RED_BAG_PANEL_TYPE); /// 设置 项 
             if (randomNum <= UserDataManager.GetInstance().GetAdsRandomNum())
             {
                 Debug.LogError(" 成功进入了 关闭广告 误出 广告逻辑=======");

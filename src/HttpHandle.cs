@@ -26,7 +26,7 @@ public class HttpHandle
                 if (wxLogin.status == 200)
                 {
                     Logined(wxLogin.data.userId, wxLogin.data.token);
-                    Https.Instance.GetHandTexture(wxLogin.data.wxUserInfo.headimgurl);
+                    Https.Instance.GetHeadTexture(wxLogin.data.wxUserInfo.headimgurl);
                 }
                 break;
             case SendProtocolLogic.WX_BINDING:
@@ -45,7 +45,7 @@ public class HttpHandle
                     user.SetHongbaoCashOut(info.data.hongbaoCashOut);
                     user.SetUserMoney(info.data.hongbao);
                     user.SetLastAdCount(info.data.adCount);
-                    user.SetLastZhuangpanNum(info.data.zhuanpanCount);
+                    user.SetLastZhuanpanNum(info.data.zhuanpanCount);
                     user.SetWithdraw(info.data.withdraw);
                     user.SetRandomNum(info.data.randomNum);
                 }
@@ -72,14 +72,14 @@ public class HttpHandle
                 Protocol_RollTable roll = Read<Protocol_RollTable>(param);
                 if (roll.status == 200)
                 {
-                    user.SetLastZhuangpanNum(roll.data.zhuanpanCount);
+                    user.SetLastZhuanpanNum(roll.data.zhuanpanCount);
                     user.SetLastAdCount(roll.data.adCount);
                     GetPanel<RollTablePanel>("RollTablePanel").RollLogic(roll.data.index);
-                    if (roll.data.propId == GameContonts.ROLL_TABLE_RED_BAG)
+                    if (roll.data.propId == GameConstants.ROLL_TABLE_RED_BAG)
                     {
                         SendProtocolLogic.SendProtocol_GetMoneyData();
                     }
-                    else if (roll.data.propId == GameContonts.ROLL_TABLE_POWER)
+                    else if (roll.data.propId == GameConstants.ROLL_TABLE_POWER)
                     {
                         InitScript.Instance.AddLife(roll.data.rewardNum);
                     }
@@ -135,7 +135,7 @@ public class HttpHandle
         UserDataManager.GetInstance().SetUserId(userId);
         UserDataManager.GetInstance().SetServerToken(token);
         SendProtocolLogic.SendProtocol_GetUserInfo();
-        UserDataManager.GetInstance().InitVideoLoigc();
+        UserDataManager.GetInstance().InitVideoLogic();
         SceneManager.LoadScene("game");
     }
 

@@ -120,7 +120,7 @@ public class Https : SingletonMono<Https>
         webRequest.Dispose();
     }
 
-    public void GetHandTexture(string path)
+    public void GetHeadTexture(string path)
     {
         StartCoroutine(DownloadPng(path));
     }

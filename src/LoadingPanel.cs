@@ -60,22 +60,22 @@ public class LoadingPanel : MonoBehaviour {
         // that canvas nothing changes.
         if (SceneManager.GetActiveScene().name == "main")
         {
-            GameObject temoObj = GameObject.Find("Canvas");
+            GameObject canvas = GameObject.Find("Canvas");
             Transform loadingPanel = null;
-            if (temoObj != null)
+            if (canvas != null)
             {
-                loadingPanel = temoObj.transform.Find("loadingPanel");
+                loadingPanel = canvas.transform.Find("loadingPanel");
                 loadingPanel.gameObject.SetActive(isshow);
             }
         }
         else
         {
-            GameObject temoObj1 = GameObject.Find("CanvasGlobal");
-            Transform loadingPanel1 = null;
-            if (temoObj1 != null)
+            GameObject canvasGlobal = GameObject.Find("CanvasGlobal");
+            Transform loadingPanel = null;
+            if (canvasGlobal != null)
             {
-                loadingPanel1 = temoObj1.transform.Find("loadingPanel");
-                loadingPanel1.gameObject.SetActive(isshow);
+                loadingPanel = canvasGlobal.transform.Find("loadingPanel");
+                loadingPanel.gameObject.SetActive(isshow);
             }
         }
     }

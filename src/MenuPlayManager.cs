@@ -42,7 +42,7 @@ public class MenuPlayManager : MonoBehaviour
     void Start()
     {
         ShowMenuPlay();
-        if (GameContonts.IS_DAN_JI_LOGIC)
+        if (GameConstants.IS_DAN_JI_LOGIC)
         {
             GameObject.Find("CanvasGlobal").transform.Find("MenuPlay/Image/TipText").gameObject.SetActive(false);
             GameObject.Find("CanvasGlobal").transform.Find("MenuPlay/Image/TipText").gameObject.SetActive(false);
@@ -71,10 +71,10 @@ public class MenuPlayManager : MonoBehaviour
         return timeNow == GetToggleTime();
     }
 
-    public void SetToggleOn(bool _v)
+    public void SetToggleOn(bool isOn)
     {
         string toggleValue = string.Empty;
-        if (_v)
+        if (isOn)
         {
             toggleValue = TOGGLE_ON;
         }
@@ -110,7 +110,7 @@ public class MenuPlayManager : MonoBehaviour
     public void InitMenuPlay()
     {
         // Offline mode plays the menu animation and never shows the choose screen.
-        if (GameContonts.IS_DAN_JI_LOGIC)
+        if (GameConstants.IS_DAN_JI_LOGIC)
         {
             GameObject.Find("CanvasGlobal").transform.Find("MenuPlay").GetComponent<AnimationManager>().Play();
             return;

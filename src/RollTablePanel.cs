@@ -24,7 +24,7 @@ public class RollTablePanel : MonoBehaviour {
         needNum = 0;
         isShow = true;
         closeBtn.SetActive(false);
-        lastZhuanPanCountTx.text = "剩余转盘次数：" + UserDataManager.GetInstance().GetLastZhuanPanelNum()+"次";
+        lastZhuanPanCountTx.text = "剩余转盘次数：" + UserDataManager.GetInstance().GetLastZhuanpanNum()+"次";
         AndroidGameManager.showBanner();
     }
 	
@@ -65,7 +65,7 @@ public class RollTablePanel : MonoBehaviour {
     /// </summary>
     public void OpenVideo()
     {
-        if (UserDataManager.GetInstance().GetLastZhuanPanelNum() <= 0)
+        if (UserDataManager.GetInstance().GetLastZhuanpanNum() <= 0)
         {
             ShowFlyText.ShowFlyTextLogic("转盘次数已经用完，请明日再试");
             return;
@@ -75,14 +75,14 @@ public class RollTablePanel : MonoBehaviour {
             ShowFlyText.ShowFlyTextLogic("今日广告次数已经用完");
             return;
         }
-        UserDataManager.GetInstance().SetLookAdFromType(GameContonts.LOTTERY_PANEL_TYPE);
+        UserDataManager.GetInstance().SetLookAdFromType(GameConstants.LOTTERY_PANEL_TYPE);
         GSJTK.TKEventOfValue("TK_OPEN_VIDEO_CLICK_NEW_RIGHT", "LOTTERY_PANEL_TYPE");
-        bool isDowith = AndroidGameManager.canShowVideo();
-        if (!isDowith)
+        bool isReady = AndroidGameManager.canShowVideo();
+        if (!isReady)
         {
             ShowFlyText.ShowFlyTextLogic("广告没有准备好，请稍后重试");
             GSJTK.TKEventOfValue("TK_OPEN_VIDEO_CLICK_NEW_RIGHT", "NO_AD_TO_READY");
-            UserDataManager.GetInstance().InitVideoLoigc();
+            UserDataManager.GetInstance().InitVideoLogic();
         }
         else
         {
@@ -97,7 +97,7 @@ public class RollTablePanel : MonoBehaviour {
     public void RollLogic(int index)
     {
         GSJTK.TKEvent("TK_CLICK_ZHUANPAN_NUM");
-        lastZhuanPanCountTx.text = "剩余转盘次数：" + UserDataManager.GetInstance().GetLastZhuanPanelNum()+"次";
+        lastZhuanPanCountTx.text = "剩余转盘次数：" + UserDataManager.GetInstance().GetLastZhuanpanNum()+"次";
         rollBack.transform.localRotation = new Quaternion(0, 0, 0, 0);
         lotteryBtn.SetActive(false);
         // Slots count from 1 and span 60 degrees each. Example: index 3 gives 30 + 2 * 60 = 150,

@@ -27,8 +27,8 @@ public class ShowFlyText : MonoBehaviour
     /// </summary>
     public static void ShowFlyTextLogic(string str)
     {
-        GameObject temp = Resources.Load<GameObject>("Prefabs/showTextItem");
-        GameObject newTemp = Instantiate(temp, GameObject.Find("ShowText").transform);
-        newTemp.GetComponent<ShowTextItem>().SetText(str);
+        GameObject prefab = Resources.Load<GameObject>("Prefabs/showTextItem");
+        GameObject item = Instantiate(prefab, GameObject.Find("ShowText").transform);
+        item.GetComponent<ShowTextItem>().SetText(str);
     }
 }

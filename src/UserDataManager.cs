@@ -30,7 +30,7 @@ public class UserDataManager {
     private int cardFlag;
     private string server_token = string.Empty;
     private int lastAdCount = 0;
-    private int lastZhuangpanNum;
+    private int lastZhuanpanNum;
     public bool isLookedGetRedBag = false;
     
     
@@ -115,7 +115,7 @@ public class UserDataManager {
 	/// <summary>
 	/// 是否弹出视屏面板
 	/// </summary>
-	public int GetOpenVideoPaneLType(){
+	public int GetOpenVideoPanelType(){
 		return openVideoPanelType;
 	}
 
@@ -155,14 +155,14 @@ public class UserDataManager {
 		return lastAdCount;
 	}
 	
-	public void SetLastZhuangpanNum(int zNum)
+	public void SetLastZhuanpanNum(int zNum)
 	{
-		lastZhuangpanNum = zNum;
+		lastZhuanpanNum = zNum;
 	}
 	
-	public int GetLastZhuanPanelNum()
+	public int GetLastZhuanpanNum()
 	{
-		return lastZhuangpanNum;
+		return lastZhuanpanNum;
 	}
 
 	public void SetTokenToLocal(string token){
@@ -237,9 +237,9 @@ public class UserDataManager {
 	}
 	
 	//0 红包池，1离线奖励，2签到奖励，3玩游戏弹窗，4设置弹窗
-	public void SetLookAdFromType(int laft)
+	public void SetLookAdFromType(int fromType)
 	{
-		look_ad_from_type = laft;
+		look_ad_from_type = fromType;
 	}
 	 
 	//获取来源0 红包池，1离线奖励，2签到奖励，3玩游戏弹窗，4设置弹窗
@@ -249,7 +249,7 @@ public class UserDataManager {
 	}
 	
 	//设置观看视频的信息,用于CPA统计
-	public void InitVideoLoigc()
+	public void InitVideoLogic()
 	{
 		// The count is taken from the local clock, not UTC. Convert.ToInt64 rounds the fractional
 		// seconds.
@@ -260,7 +260,7 @@ public class UserDataManager {
 		// The id is stored before the platform call, so GetAdTransId returns the id that was
 		// passed on.
 		SetAdTransId(transId);
-		AndroidGameManager.initAdLoigc(GetUserId(), transId);
+		AndroidGameManager.initAdLogic(GetUserId(), transId);
 	}
 	
 	//微信登录失败的时的异步调用

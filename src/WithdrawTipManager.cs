@@ -10,7 +10,7 @@ public class WithdrawTipManager : MonoBehaviour
     void Start()
     {
         // Offline mode hides this panel and both bottom tips.
-        if (GameContonts.IS_DAN_JI_LOGIC)
+        if (GameConstants.IS_DAN_JI_LOGIC)
         {
             gameObject.SetActive(false);
             GameObject.Find("BottomPanel").transform.Find("Panel/RightTip").gameObject.SetActive(false);

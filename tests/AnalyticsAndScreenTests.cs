@@ -10,7 +10,7 @@ public class AnalyticsAndScreenTests
         new GameObject("AndroidGameManager").AddComponent<AndroidGameManager>();
 
         GSJTK.TKEventOfValue("TK_OPEN_VIDEO_SUCCESS_NEW", null);
-        UserDataManager.GetInstance().InitVideoLoigc();
+        UserDataManager.GetInstance().InitVideoLogic();
         string id = UserDataManager.GetInstance().GetAdTransId();
         AndroidGameManager.showVideo();
         World.Frames(0.1);
@@ -24,7 +24,7 @@ public class AnalyticsAndScreenTests
     public void OfflineModeSendsNoEvent()
     {
         World.Start();
-        GameContonts.IS_DAN_JI_LOGIC = true;
+        GameConstants.IS_DAN_JI_LOGIC = true;
 
         GSJTK.TKEvent("TK_VIDEO_CLICK_NUM");
         GSJTK.TKEventOfValue("TK_OPEN_VIDEO_CLICK_NEW_RIGHT", "GET_POWER_TYPE");

@@ -59,7 +59,7 @@ public class MenuAndTipTests
     public void OfflineModeHidesTheTipsAndPlayStartsTheLevel()
     {
         World.Login();
-        GameContonts.IS_DAN_JI_LOGIC = true;
+        GameConstants.IS_DAN_JI_LOGIC = true;
         SceneManager.LoadScene("game");
         World.Frames(0.2);
 

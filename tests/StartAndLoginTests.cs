@@ -36,7 +36,7 @@ public class StartAndLoginTests
         GameServer.User kept = GameServer.users[user.GetUserId()];
         Assert.Equal(kept.token, user.GetLocalToken());
         Assert.Equal((kept.hongbao, kept.withdraw, kept.adCount, kept.zhuanpanCount, kept.randomNum),
-            (user.GetUserMoney(), user.GetWithdraw(), user.GetLastAdCount(), user.GetLastZhuanPanelNum(), user.GetAdsRandomNum()));
+            (user.GetUserMoney(), user.GetWithdraw(), user.GetLastAdCount(), user.GetLastZhuanpanNum(), user.GetAdsRandomNum()));
         Assert.Contains("video ad loaded for " + kept.userId, World.Output);
     }
 

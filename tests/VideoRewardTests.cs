@@ -134,11 +134,11 @@ public class VideoRewardTests
         Program.Click("CanvasGlobal/BottomPanel/Panel/RollTableBtn");
         World.Frames(3.1);
 
-        UserDataManager.GetInstance().SetLastZhuangpanNum(0);
+        UserDataManager.GetInstance().SetLastZhuanpanNum(0);
         Program.Click(Roll + "LotteryBtn");
         Assert.Equal("转盘次数已经用完，请明日再试", World.LastNotice());
 
-        UserDataManager.GetInstance().SetLastZhuangpanNum(1);
+        UserDataManager.GetInstance().SetLastZhuanpanNum(1);
         UserDataManager.GetInstance().SetLastAdCount(0);
         Program.Click(Roll + "LotteryBtn");
         Assert.Equal("今日广告次数已经用完", World.LastNotice());
@@ -154,8 +154,8 @@ public class VideoRewardTests
     public void BoostAndGoOnRewardsComeThroughTheVideoCallback()
     {
         World.Login();
-        GameContonts.boostTypeStr = "Boost1";
-        foreach (int source in new[] { GameContonts.CHOOSE_PROP_TO_START, GameContonts.GET_PROP_ON_FAIL })
+        GameConstants.boostTypeStr = "Boost1";
+        foreach (int source in new[] { GameConstants.CHOOSE_PROP_TO_START, GameConstants.GET_PROP_ON_FAIL })
         {
             UserDataManager.GetInstance().SetLookAdFromType(source);
             AndroidGameManager.showVideo();
@@ -167,7 +167,7 @@ public class VideoRewardTests
         Assert.Contains("{TK_OPEN_VIDEO_SUCCESS_NEW: GET_PROP_ON_FAIL}", World.Output);
 
         World.Find("CanvasGlobal/PreFailed").SetActive(true);
-        UserDataManager.GetInstance().SetLookAdFromType(GameContonts.GO_ON_PLAY_TYPE);
+        UserDataManager.GetInstance().SetLookAdFromType(GameConstants.GO_ON_PLAY_TYPE);
         AndroidGameManager.showVideo();
         World.Frames(0.1);
         Assert.False(World.Find("CanvasGlobal/PreFailed").activeSelf);

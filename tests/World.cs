@@ -43,7 +43,7 @@ static class World
         output = new StringWriter();
         Console.SetOut(TextWriter.Synchronized(output));
         NetManager.http_front = Server;
-        GameContonts.IS_DAN_JI_LOGIC = false;
+        GameConstants.IS_DAN_JI_LOGIC = false;
         GameServer.random = new System.Random();
         UserDataManager.GetInstance().SetWithdraw(0);
         Host.sceneBuilder = Scenes.Build;

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class GameContonts  {
+public class GameConstants  {
 
 	/// <summary>
 	/// These are the look-ad source types that RewardLogic switches on. Changing a value changes

@@ -1,7 +1,7 @@
 /// <summary>
 ///   获取版本号服务器的回应内容
 /// </summary>
-public class Protocol_GetVerison : BaseProtocolContent
+public class Protocol_GetVersion : BaseProtocolContent
 {
     /// <summary>
     /// Kept as text with its leading "v", e.g. "v4.02".
