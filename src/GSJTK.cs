@@ -30,9 +30,7 @@ public class GSJTK
 
 
 	public static string getChannelID(){
-		string channelId = string.Empty;
-
-		channelId = AndroidGameManager.GetChannel ();//获取渠道信息
+		string channelId = AndroidGameManager.GetChannel ();//获取渠道信息
 
 		Debug.LogError ("渠道为" + channelId);
 

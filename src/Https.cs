@@ -129,11 +129,9 @@ public class Https : SingletonMono<Https>
     {
         WWW www = new WWW(path);
         yield return www;
-        Texture2D textureValue = null;
         if (www.isDone)
         {
-            textureValue = www.texture;
-            GameTempData.Instance.headTexture = textureValue;
+            GameTempData.Instance.headTexture = www.texture;
         }
         www.Dispose();
     }

@@ -61,21 +61,17 @@ public class LoadingPanel : MonoBehaviour {
         if (SceneManager.GetActiveScene().name == "main")
         {
             GameObject canvas = GameObject.Find("Canvas");
-            Transform loadingPanel = null;
             if (canvas != null)
             {
-                loadingPanel = canvas.transform.Find("loadingPanel");
-                loadingPanel.gameObject.SetActive(isshow);
+                canvas.transform.Find("loadingPanel").gameObject.SetActive(isshow);
             }
         }
         else
         {
             GameObject canvasGlobal = GameObject.Find("CanvasGlobal");
-            Transform loadingPanel = null;
             if (canvasGlobal != null)
             {
-                loadingPanel = canvasGlobal.transform.Find("loadingPanel");
-                loadingPanel.gameObject.SetActive(isshow);
+                canvasGlobal.transform.Find("loadingPanel").gameObject.SetActive(isshow);
             }
         }
     }

@@ -1,9 +1,6 @@
 using UnityEngine;
 
 public class LoginLogicPanel : MonoBehaviour {
-    public LoginLogicPanel()
-    {
-    }
     // Use this for initialization
     void Awake() {
         // The notice opens only on the first run; the flag is stored as soon as it opens.

@@ -45,10 +45,6 @@ public class MenuPlayManager : MonoBehaviour
         if (GameConstants.IS_DAN_JI_LOGIC)
         {
             GameObject.Find("CanvasGlobal").transform.Find("MenuPlay/Image/TipText").gameObject.SetActive(false);
-            GameObject.Find("CanvasGlobal").transform.Find("MenuPlay/Image/TipText").gameObject.SetActive(false);
-            GameObject.Find("CanvasGlobal").transform.Find("MenuPlay/Image/TipText").gameObject.SetActive(false);
-            GameObject.Find("CanvasGlobal").transform.Find("MenuPlay/Image/TipText").gameObject.SetActive(false);
-            GameObject.Find("CanvasGlobal").transform.Find("MenuPlay/Image/TipText").gameObject.SetActive(false);
         }
     }
 

@@ -383,11 +383,11 @@ public class ScreenData
 
     public static float getIOSScaleH()
     {
-        return (float)(IOS_SCREEN_HEIGHT / Instance().height);
+        return IOS_SCREEN_HEIGHT / Instance().height;
     }
 
     public static float getIOSScaleW()
     {
-        return (float)(IOS_SCREEN_WIDTH / Instance().width);
+        return IOS_SCREEN_WIDTH / Instance().width;
     }
 }
